@@ -215,7 +215,7 @@ namespace Euchre
                 if (i == 3)
                     hands[i].TextDirection = 1;
 
-                if (hands[i].PlayerAI != PlayerHand.AI.Player)
+                if (hands[i].PlayerAI != PlayerHand.AIType.Human)
                 {
                     bool valid = false;
 
@@ -434,7 +434,7 @@ namespace Euchre
                             // straight away, and the result is then shown for a while.
                             case SecondState.None:
                                 {
-                                    if (hands[currPlayer].PlayerAI == PlayerHand.AI.Player)
+                                    if (hands[currPlayer].PlayerAI == PlayerHand.AIType.Human)
                                     {
                                         secondState = SecondState.PlayerSelecting;
                                         pass = alone = order = false;
@@ -469,7 +469,7 @@ namespace Euchre
                                             // A computer dealer swaps the up-card into its hand at
                                             // once, putting its discard back in the deck. A human
                                             // dealer instead picks a discard in PlayerPickUp.
-                                            if (hands[dealer].PlayerAI != PlayerHand.AI.Player)
+                                            if (hands[dealer].PlayerAI != PlayerHand.AIType.Human)
                                             {
                                                 deck.AddCard(hands[dealer].PickUp(deck.GetCard()));
 
@@ -500,7 +500,7 @@ namespace Euchre
                                             hands[currPlayer].Say("Pick it up!", 1500);
                                             caller = hands[currPlayer].Name;
 
-                                            if (hands[dealer].PlayerAI != PlayerHand.AI.Player)
+                                            if (hands[dealer].PlayerAI != PlayerHand.AIType.Human)
                                             {
                                                 Card topCard = deck.GetCard();
 
@@ -572,7 +572,7 @@ namespace Euchre
                                         // Same swap as for the computer dealer when the human
                                         // orders up. The card is reset to upright when it goes to
                                         // a computer dealer.
-                                        if (hands[dealer].PlayerAI != PlayerHand.AI.Player)
+                                        if (hands[dealer].PlayerAI != PlayerHand.AIType.Human)
                                         {
                                             Card topCard = deck.GetCard();
 
@@ -617,7 +617,7 @@ namespace Euchre
                                         alone = true;
                                         caller = hands[currPlayer].Name;
 
-                                        if (hands[dealer].PlayerAI != PlayerHand.AI.Player)
+                                        if (hands[dealer].PlayerAI != PlayerHand.AIType.Human)
                                         {
                                             Card topCard = deck.GetCard();
 
@@ -701,7 +701,7 @@ namespace Euchre
                         {
                             case SecondState.None:
                                 {
-                                    if (hands[currPlayer].PlayerAI != PlayerHand.AI.Player)
+                                    if (hands[currPlayer].PlayerAI != PlayerHand.AIType.Human)
                                     {
                                         Card.CardSuit selectedSuit;
 
@@ -928,7 +928,7 @@ namespace Euchre
                                 secondState = SecondState.Leading;
                                 break;
                             case SecondState.Leading:
-                                if (hands[currPlayer].PlayerAI != PlayerHand.AI.Player)
+                                if (hands[currPlayer].PlayerAI != PlayerHand.AIType.Human)
                                 {
                                     Card leadCard;
 
@@ -1054,7 +1054,7 @@ namespace Euchre
                                         return;
                                     }
 
-                                    if (hands[currPlayer].PlayerAI == PlayerHand.AI.Player)
+                                    if (hands[currPlayer].PlayerAI == PlayerHand.AIType.Human)
                                     {
                                         secondState = SecondState.PlayerSelecting;
                                         hands[currPlayer].DrawSelected = true;
@@ -1120,7 +1120,7 @@ namespace Euchre
                         {
                             case SecondState.None:
                                 {
-                                    if (hands[0].PlayerAI == PlayerHand.AI.Player)
+                                    if (hands[0].PlayerAI == PlayerHand.AIType.Human)
                                     {
                                         if (maker == 0)
                                             GameOptions.NumPersonalCalls++;
@@ -1134,7 +1134,7 @@ namespace Euchre
                                     {
                                         scores[(callingTeam + 1) % 2] += 2;
 
-                                        if (callingTeam == 0 && hands[0].PlayerAI == PlayerHand.AI.Player)
+                                        if (callingTeam == 0 && hands[0].PlayerAI == PlayerHand.AIType.Human)
                                         {
                                             GameOptions.NumEuchred++;
 
