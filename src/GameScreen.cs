@@ -409,12 +409,14 @@ namespace Euchre
                                     secondState = SecondState.None;
                                 }
                                 break;
-                            // Setup begins a new deal and clears the alone and called flags and
-                            // the sit-out marks left from the previous hand. Dealing itself then
+                            // Setup begins a new deal: it shuffles the cards that came back in
+                            // the order played, and clears the alone and called flags and the
+                            // sit-out marks left from the previous hand. Dealing itself then
                             // starts from the seat after currPlayer.
                             case SecondState.Setup:
                                 alone = called = false;
                                 currPlayer = dealer;
+                                deck.Shuffle();
 
                                 for (int i = 0; i < 4; ++i)
                                     hands[i].SittingOut = false;
@@ -1152,7 +1154,10 @@ namespace Euchre
                                             GameOptions.NumAloneTookAll++;
                                     }
                                     else if (alone)
+                                    {
                                         GameOptions.NumTimesAlone++;
+                                        scores[callingTeam]++;
+                                    }
                                     else if (numTricks[callingTeam] == 5)
                                         scores[callingTeam] += 2;
                                     else

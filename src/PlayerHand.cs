@@ -578,7 +578,7 @@ namespace Euchre
                 else
                 {
                     if (cards[n].Suit == led)
-                        if (led != cards[n].GetBowerSuit(trump) || cards[n].Rank == Card.CardRank.Jack)
+                        if (led != cards[n].GetBowerSuit(trump) || cards[n].Rank != Card.CardRank.Jack)
                         {
                             win++;
                             if (cards[n].CardValue(trump) > highValue)
