@@ -11,8 +11,8 @@ namespace Euchre
     {
         public override void SetUpItems()
         {
-            AddItem("Resume", "Return to Game", "Quit", "Quit", "", "", 540, 320);
-            AddItem("Quit", "Quit to Menu", "Resume", "Resume", "", "", 540, 370);
+            AddItem("Resume", "Return to Game", "Quit", "Quit", "", "", 540, 450);
+            AddItem("Quit", "Quit to Menu", "Resume", "Resume", "", "", 540, 500);
 
             SetSelected("Resume");
 

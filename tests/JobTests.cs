@@ -115,7 +115,8 @@ namespace Euchre.Tests
                     game.Step(250);
 
                 Assert.Equal(1, GameOptions.NumGames);
-                Assert.True(GameOptions.NumEuchres + GameOptions.NumCalled > 0);
+                // Team 0's points are kept: 10 or more for a win, fewer for a loss.
+                Assert.Equal(GameOptions.NumGamesWon == 1, GameOptions.TotalPointsScored >= 10);
                 Assert.Equal("1", File.ReadAllLines(TestGame.SaveFile)[7]);
                 game.Press(Keys.B);
                 Assert.Null(TestGame.Top<GameScreen>());
