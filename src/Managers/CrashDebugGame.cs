@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
@@ -20,6 +22,11 @@ namespace Managers
         public CrashDebugGame(Exception e)
         {
             exception = e;
+            // The crashed game's GL context waits to be deleted by the next device, and deleting it
+            // after its window is gone crashes DesktopGL (MonoGame issue 7353): it is left alone.
+            FieldInfo disposeContexts = typeof(GraphicsDevice).GetField("_disposeContexts", BindingFlags.NonPublic | BindingFlags.Static);
+            if (disposeContexts != null)
+                ((List<IntPtr>)disposeContexts.GetValue(null)).Clear();
             graphics = new GraphicsDeviceManager(this);
             graphics.PreferredBackBufferWidth = 1280;
             graphics.PreferredBackBufferHeight = 720;
