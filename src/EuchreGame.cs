@@ -117,7 +117,7 @@ namespace Euchre
             inputManager.Update();//Update our input/GPI data
             
             // Pressing the right stick stops the current song from any screen.
-            if(inputManager.GPIsPressed(Buttons.RightStick))
+            if(inputManager.GPPressed(Buttons.RightStick))
             {
                 MediaPlayer.Stop();//SONNNNG
             }

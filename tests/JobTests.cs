@@ -268,7 +268,11 @@ namespace Euchre.Tests
                 game.Step(20);
                 int first = Reflect.Get<int>(typeof(MusicManager), "currentSong");
 
-                game.Press(Keys.R);
+                // Held over several frames, as a press is, it still moves on by one song.
+                TestGame.Hold(Keys.R);
+                game.Wait(300);
+                TestGame.Hold();
+                game.Step(20);
 
                 int next = Reflect.Get<int>(typeof(MusicManager), "currentSong");
                 Assert.Equal((first + 1) % 6, next);
