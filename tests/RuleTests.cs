@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Managers;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace Euchre.Tests
@@ -27,9 +28,14 @@ namespace Euchre.Tests
         {
             PlayerHand hand = new PlayerHand();
             hand.PlayerAI = ai;
+            Deal(hand, codes);
+            return hand;
+        }
+
+        static void Deal(PlayerHand hand, string codes)
+        {
             foreach (string code in codes.Split(' '))
                 hand.AddCard(C(code));
-            return hand;
         }
 
         static string Code(Card card)
@@ -193,10 +199,11 @@ namespace Euchre.Tests
         /// <summary>
         /// A fresh game between four computer seats, not yet dealt.
         /// </summary>
-        static GameScreen NewGame()
+        static GameScreen NewGame(PlayerHand.AIType bottom = PlayerHand.AIType.Normal)
         {
-            for (int seat = 0; seat < 4; seat++)
+            for (int seat = 1; seat < 4; seat++)
                 GameOptions.SetAIType(seat, PlayerHand.AIType.Normal);
+            GameOptions.SetAIType(0, bottom);
             GameScreen screen = new GameScreen();
             ScreenManager.AddScreen(screen);
             screen.Initialize();
@@ -240,6 +247,76 @@ namespace Euchre.Tests
                 game.Step(100);
 
                 Assert.NotEqual(before, cards.ToArray());
+            }
+        }
+
+        /// <summary>
+        /// The human seat's hand, holding the given cards, with the first one selected.
+        /// </summary>
+        static PlayerHand HumanHand(GameScreen screen, string codes)
+        {
+            PlayerHand human = Reflect.Get<PlayerHand[]>(screen, "hands")[0];
+            human.ReturnAll(Reflect.Get<EuchreDeck>(screen, "deck"));
+            Deal(human, codes);
+            return human;
+        }
+
+        [Fact]
+        public void TheHumanSeatOrdersUpAndCannotNameTheTurnedDownSuit()
+        {
+            using (TestGame game = TestGame.Start())
+            {
+                GameScreen screen = NewGame(PlayerHand.AIType.Human);
+                while (Reflect.Get<object>(screen, "gameState").ToString() == "Dealing")
+                    game.Step(250);
+                Card.CardSuit up = Reflect.Get<EuchreDeck>(screen, "deck").PeekTop().Suit;
+                Reflect.Set(screen, "secondState", "None");
+                Reflect.Set(screen, "currPlayer", 0);
+                HumanHand(screen, "9C TD JH QS KC");
+
+                game.Step(20);
+                game.Press(Keys.B);
+
+                Assert.Equal(up, Reflect.Get<Card.CardSuit>(screen, "trump"));
+                Assert.Equal(0, Reflect.Get<int>(screen, "maker"));
+
+                // Round two: the card now on the deck is the turned-down one.
+                up = Reflect.Get<EuchreDeck>(screen, "deck").PeekTop().Suit;
+                Reflect.Set(screen, "gameState", "TrumpSelection");
+                Reflect.Set(screen, "secondState", "PlayerSelecting");
+                PlayerHand human = HumanHand(screen, "9C TD JH QS");
+                while (human.SelectedSuit != up)
+                    human.SelectNext();
+                Reflect.Set(screen, "trump", Card.CardSuit.None);
+                game.Press(Keys.B);
+                Assert.Equal(Card.CardSuit.None, Reflect.Get<Card.CardSuit>(screen, "trump"));
+                game.Press(Keys.Right, Keys.B);
+                Assert.NotEqual(Card.CardSuit.None, Reflect.Get<Card.CardSuit>(screen, "trump"));
+                Assert.NotEqual(up, Reflect.Get<Card.CardSuit>(screen, "trump"));
+            }
+        }
+
+        [Fact]
+        public void TheHumanSeatMustFollowTheLedSuit()
+        {
+            using (TestGame game = TestGame.Start())
+            {
+                GameScreen screen = NewGame(PlayerHand.AIType.Human);
+                Trick trick = Reflect.Get<Trick>(screen, "trick");
+                trick.Trump = Card.CardSuit.Clubs;
+                trick.Led = Card.CardSuit.Hearts;
+                Reflect.Set(screen, "trump", Card.CardSuit.Clubs);
+                Reflect.Set(screen, "gameState", "Playing");
+                Reflect.Set(screen, "secondState", "PlayerSelecting");
+                Reflect.Set(screen, "currPlayer", 0);
+                PlayerHand human = HumanHand(screen, "9S AH");
+
+                game.Press(Keys.A);
+                Assert.Equal(2, human.NumCards);
+
+                game.Press(Keys.Right, Keys.A);
+                Assert.Equal(1, human.NumCards);
+                Assert.Equal(Card.CardRank.Ace, trick.CardAtIndex(0).Rank);
             }
         }
     }
