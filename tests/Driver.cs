@@ -108,13 +108,22 @@ namespace Euchre.Tests
         }
 
         /// <summary>
-        /// From the logo to the main menu, the trial notice closed.
+        /// From the logo through Start on the start screen to the main menu, under the trial
+        /// notice.
         /// </summary>
-        public MainMenu SignIn()
+        public void PressStart()
         {
             Wait(3000);
             Press(Keys.Enter);
             Wait(2000);
+        }
+
+        /// <summary>
+        /// To the main menu, the trial notice closed.
+        /// </summary>
+        public MainMenu SignIn()
+        {
+            PressStart();
             Press(Keys.A);
             return Top<MainMenu>();
         }

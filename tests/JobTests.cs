@@ -46,10 +46,8 @@ namespace Euchre.Tests
                 using (StreamWriter sw = new StreamWriter(TestGame.SaveFile))
                     GameOptions.Write(sw);
                 GameOptions.Initialize();
-                game.Wait(3000);
 
-                game.Press(Keys.Enter);
-                game.Wait(2000);
+                game.PressStart();
 
                 Assert.Equal(Environment.UserName, Player.Name);
                 Assert.True(GameOptions.StickDealer);
@@ -63,9 +61,7 @@ namespace Euchre.Tests
         {
             using (TestGame game = TestGame.Start())
             {
-                game.Wait(3000);
-                game.Press(Keys.Enter);
-                game.Wait(2000);
+                game.PressStart();
                 MainMenu menu = TestGame.Top<MainMenu>();
                 Assert.NotNull(TestGame.Top<TrialMenu>());
                 Assert.False(menu.IsActive);
