@@ -1006,11 +1006,12 @@ namespace Euchre
                                     if (input.GPPressed(Buttons.A))
                                     {
                                         // The suit must be followed: a card is rejected if the
-                                        // hand holds the led suit and the chosen card is neither
-                                        // that suit nor the left bower.
+                                        // hand holds the led suit and the chosen card does not
+                                        // follow it. The left bower counts as trump, not as its
+                                        // printed suit, so it follows only when trump is led.
                                         if (hands[currPlayer].CanFollowSuit(trick.Led, trump) &&
-                                            hands[currPlayer].SelectedSuit != trick.Led &&
-                                            !hands[currPlayer].SelectedIsLeft(trump))
+                                            (hands[currPlayer].SelectedIsLeft(trump) ? trick.Led != trump :
+                                            hands[currPlayer].SelectedSuit != trick.Led))
                                         {
                                             SoundManager.PlaySound("Buzz");
                                             return;

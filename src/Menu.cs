@@ -222,6 +222,9 @@ namespace Euchre
             titleFnt = game.Content.Load<SpriteFont>(TitleFontName);
 
             Items = new List<MenuItem>();
+
+            selectButton = -1;
+            cancelButton = -1;
         }
 
         /// <summary>

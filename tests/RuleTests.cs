@@ -309,14 +309,29 @@ namespace Euchre.Tests
                 Reflect.Set(screen, "gameState", "Playing");
                 Reflect.Set(screen, "secondState", "PlayerSelecting");
                 Reflect.Set(screen, "currPlayer", 0);
-                PlayerHand human = HumanHand(screen, "9S AH");
+                PlayerHand human = HumanHand(screen, "9S JS AH");
 
+                // Neither a side suit nor the left bower, which is trump, follows hearts.
+                game.Press(Keys.A);
+                game.Press(Keys.Right, Keys.A);
+                Assert.Equal(3, human.NumCards);
+
+                game.Press(Keys.Right, Keys.A);
+                Assert.Equal(2, human.NumCards);
+                Assert.Equal(Card.CardRank.Ace, trick.CardAtIndex(0).Rank);
+
+                // Nor does the left bower follow its printed suit; it follows only trump.
+                trick.Led = Card.CardSuit.Spades;
+                Reflect.Set(screen, "secondState", "PlayerSelecting");
+                human = HumanHand(screen, "JS 9S");
                 game.Press(Keys.A);
                 Assert.Equal(2, human.NumCards);
 
-                game.Press(Keys.Right, Keys.A);
+                trick.Led = Card.CardSuit.Clubs;
+                human = HumanHand(screen, "JS 9C");
+                game.Press(Keys.A);
                 Assert.Equal(1, human.NumCards);
-                Assert.Equal(Card.CardRank.Ace, trick.CardAtIndex(0).Rank);
+                Assert.Equal(Card.CardRank.Jack, trick.CardAtIndex(0).Rank);
             }
         }
     }
