@@ -54,8 +54,11 @@ namespace Euchre.Tests
             }
             else
             {
-                // Fresh content too: the exit test releases the sounds.
-                instance.Content.Unload();
+                // Fresh sounds: the exit test releases them. The songs stay loaded, since a song
+                // disposed while it streams can leave its OpenAL source playing, and a new song
+                // given that source fails to open.
+                foreach (string sound in new[] { "Sound/Deal", "Sound/Click", "Sound/Buzz" })
+                    instance.Content.UnloadAsset(sound);
                 instance.Initialize();
             }
             return instance;
