@@ -119,10 +119,7 @@ namespace Euchre
         {
             Guide.SimulateTrialMode = true;
 
-            // Next(0, 4) already returns a value from 0 to 3, so the modulo after it leaves the
-            // value unchanged.
             dealer = new Random().Next(0, 4);
-            dealer = dealer % 4;
             currPlayer = dealer;
 
             menu.TitleFontName = "Fonts/Cretino24";
@@ -262,15 +259,13 @@ namespace Euchre
             }
             // Team 0's score cards start near the bottom left. Adding the origin here turns the
             // relative offsets into screen positions.
-            safeArea = ScreenManager.graphManager.Viewport.TitleSafeArea;
-            Vector2 ScoreCardStart = new Vector2(safeArea.Left + 150, ScreenManager.graphManager.Viewport.TitleSafeArea.Bottom - 100);
+            Vector2 scoreCardStart = new Vector2(safeArea.Left + 150, safeArea.Bottom - 100);
             for (int j = 0; j < 11; ++j)
-                scoreCardPos[0, j] += ScoreCardStart;
+                scoreCardPos[0, j] += scoreCardStart;
 
-            safeArea = ScreenManager.graphManager.Viewport.TitleSafeArea;
-            ScoreCardStart = new Vector2(safeArea.Left + 100, ScreenManager.graphManager.Viewport.TitleSafeArea.Top + 150);
+            scoreCardStart = new Vector2(safeArea.Left + 100, safeArea.Top + 150);
             for (int j = 0; j < 11; ++j)
-                scoreCardPos[1, j] += ScoreCardStart;
+                scoreCardPos[1, j] += scoreCardStart;
 
             // Each team gets two fixed cards: clubs for team 0 and hearts for team 1. The Six
             // stays still as the base card, and the Four is the one that slides to show the score.
@@ -448,10 +443,10 @@ namespace Euchre
 
                                     // The computer bids on the up-card's suit, and the result
                                     // decides whether that suit becomes trump.
-                                    PlayerHand.BidType hand = hands[currPlayer].Bid(deck.PeekTop().Suit);
+                                    PlayerHand.BidType bid = hands[currPlayer].Bid(deck.PeekTop().Suit);
                                     pass = alone = order = false;
 
-                                    switch (hand)
+                                    switch (bid)
                                     {
                                         case PlayerHand.BidType.Loner:
                                             maker = currPlayer;
@@ -975,15 +970,15 @@ namespace Euchre
                                         // The leader is currPlayer at this point, so the hand
                                         // being read is the same one whose selection is moved by
                                         // left and right.
-                                        Card section = hands[leader].GetCard(hands[leader].SelectedCard);
+                                        Card leadCard = hands[leader].GetCard(hands[leader].SelectedCard);
 
-                                        trick.SetCard(leader, section);
+                                        trick.SetCard(leader, leadCard);
                                         trick.Trump = trump;
 
-                                        if (section.CardValue(trump) == 31)
+                                        if (leadCard.CardValue(trump) == 31)
                                             trick.Led = trump;
                                         else
-                                            trick.Led = section.Suit;
+                                            trick.Led = leadCard.Suit;
 
                                         millisecondsPassed = 0;
                                         secondState = SecondState.Waiting;
@@ -1232,7 +1227,6 @@ namespace Euchre
                             secondState = SecondState.Setup;
 
                             dealer = new Random().Next(0, 4);
-                            dealer = dealer % 4;
 
                             deck.Position = deckPos[dealer];
                             deck.Rotation = deckRot[dealer];
