@@ -191,12 +191,12 @@ namespace Euchre
                 for (int index2 = index + 1; index2 < numInHand; index2++)
                 {
                     bool swap = false;
-                    if ((int)cards[index].Suit > (int)cards[index2].Suit)
+                    if (cards[index].Suit > cards[index2].Suit)
                         swap = true;
                     if (cards[index].Suit == cards[index2].Suit)
                         if (cards[index].Rank == Card.CardRank.Ace)
                             swap = true;
-                        else if ((int)cards[index].Rank > (int)cards[index2].Rank)
+                        else if (cards[index].Rank > cards[index2].Rank)
                             swap = true;
                     if (swap)
                     {
@@ -444,13 +444,13 @@ namespace Euchre
         public Card PickUp(Card C)
         {
             int[] suits = new int[5];
-            Card.CardSuit mostUsed;
+            Card.CardSuit leastUsed;
             Card toSwitch;
-            int most, index = -1;
+            int lowest, index = -1;
 
-            // Find out which suit is most held.
-            for (mostUsed = Card.CardSuit.Clubs; mostUsed <= Card.CardSuit.Spades; mostUsed++)
-                suits[(int)mostUsed] = 0;
+            // Count the cards held in each suit.
+            for (leastUsed = Card.CardSuit.Clubs; leastUsed <= Card.CardSuit.Spades; leastUsed++)
+                suits[(int)leastUsed] = 0;
             // The left bower is counted under the trump suit, not its printed suit.
             for (int n = 0; n < numInHand; n++)
                 if (cards[n].CardValue(C.Suit) == 31)
@@ -460,24 +460,24 @@ namespace Euchre
 
             // Picks the shortest non-empty side suit, so that discarding can empty it; a tie keeps
             // the lower-numbered suit.
-            most = 10;
-            mostUsed = Card.CardSuit.None;
+            lowest = 10;
+            leastUsed = Card.CardSuit.None;
             // Find the least used suit that isn't trump 
             // (can't pick anything up but trump).
             for (int n = 1; n <= 4; n++)
-                if (suits[n] < most && suits[n] > 0 && n != (int)C.Suit)
+                if (suits[n] < lowest && suits[n] > 0 && n != (int)C.Suit)
                 {
-                    most = suits[n];
-                    mostUsed = (Card.CardSuit)n;
+                    lowest = suits[n];
+                    leastUsed = (Card.CardSuit)n;
                 }
 
             toSwitch = null;
-            most = 100;
+            lowest = 100;
             // Find the lowest card of this suit.
             for (int n = 0; n < numInHand; n++)
-                if (cards[n].Suit == mostUsed && cards[n].CardValue(C.Suit) < most)
+                if (cards[n].Suit == leastUsed && cards[n].CardValue(C.Suit) < lowest)
                 {
-                    most = cards[n].CardValue(C.Suit);
+                    lowest = cards[n].CardValue(C.Suit);
                     toSwitch = cards[n];
                     index = n;
                 }
