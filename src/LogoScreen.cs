@@ -91,14 +91,14 @@ namespace Euchre
 
         public override void Draw(GameTime gameTime)
         {
-            EuchreGame Game = (EuchreGame)ScreenManager.game;
+            Game game = ScreenManager.game;
             SpriteBatch spriteBatch = ScreenManager.spriteBatch;
 
             //No clear.
 
             int width, height;
-            width = Game.GraphicsDevice.Viewport.Width;
-            height = Game.GraphicsDevice.Viewport.Height;
+            width = game.GraphicsDevice.Viewport.Width;
+            height = game.GraphicsDevice.Viewport.Height;
             
             spriteBatch.Begin();
 

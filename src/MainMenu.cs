@@ -195,7 +195,7 @@ namespace Euchre
 
             // The player's name is drawn in the bottom-right corner of the title-safe area, moved
             // up and left by its own measured size.
-            pos = new Vector2(title.Right, ScreenManager.graphManager.Viewport.TitleSafeArea.Bottom);
+            pos = new Vector2(title.Right, title.Bottom);
             pos -= ItemFont.MeasureString(Player.Name);
             ScreenManager.spriteBatch.Begin();
             ScreenManager.spriteBatch.DrawString(ItemFont, Player.Name, pos, Color.Yellow);

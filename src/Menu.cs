@@ -192,9 +192,7 @@ namespace Euchre
         /// </summary>
         public Menu()
         {
-            // Both constructors expect ScreenManager.game to be an EuchreGame; the cast throws
-            // otherwise.
-            game = (EuchreGame)ScreenManager.game;
+            game = ScreenManager.game;
 
             position = new Vector2(0, 0);
             Items = new List<MenuItem>();
@@ -214,7 +212,7 @@ namespace Euchre
         /// <param name="ItemFontName"></param>
         public Menu(string TitleFontName, string ItemFontName)
         {
-            game = (EuchreGame)ScreenManager.game;
+            game = ScreenManager.game;
 
             position = new Vector2(0, 0);
 

@@ -196,10 +196,10 @@ namespace Euchre
                     // Linear interpolation truncated to a byte. With percent 50 from black to
                     // white, 0 + 255 * 0.5 = 127.5 becomes 127. The clamped percent keeps each
                     // channel within 0..255.
-                    color.R = (byte)(select1.R + (redShift) * percent / 100.0f);
-                    color.G = (byte)(select1.G + (greenShift) * percent / 100.0f);
-                    color.B = (byte)(select1.B + (blueShift) * percent / 100.0f);
-                    color.A = (byte)255;
+                    color.R = (byte)(select1.R + redShift * percent / 100.0f);
+                    color.G = (byte)(select1.G + greenShift * percent / 100.0f);
+                    color.B = (byte)(select1.B + blueShift * percent / 100.0f);
+                    color.A = 255;
                 }
                 else
                     color = nonSelect;

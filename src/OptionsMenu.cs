@@ -111,7 +111,7 @@ namespace Euchre
             Viewport vp = ScreenManager.graphManager.Viewport;
             Rectangle title = vp.TitleSafeArea;
 
-            pos = new Vector2(title.Right,ScreenManager.graphManager.Viewport.TitleSafeArea.Bottom);
+            pos = new Vector2(title.Right,title.Bottom);
             pos -= ItemFont.MeasureString(Player.Name);
 
             sb.Begin();

@@ -136,7 +136,7 @@ namespace Euchre
             {
                 // Like the logo fade, this speeds up as opacity drops. The default of 3000 ends
                 // the fade in about 1500 ms.
-                OpacityPercent -= (100 / (float)ShowMilliseconds) * (float)gameTime.ElapsedGameTime.TotalMilliseconds;
+                OpacityPercent -= (100 / ShowMilliseconds) * (float)gameTime.ElapsedGameTime.TotalMilliseconds;
                 // Opacity is held at 0 so the screen waits, fully faded, until Player.IsReady.
                 if(OpacityPercent < 0)
                     OpacityPercent = 0;
@@ -191,23 +191,23 @@ namespace Euchre
 
         public override void Draw(GameTime gameTime)
         {
-            EuchreGame Game = (EuchreGame)ScreenManager.game;
+            Game game = ScreenManager.game;
             SpriteBatch spriteBatch = ScreenManager.spriteBatch;
 
-            Game.GraphicsDevice.Clear(Color.BlanchedAlmond);
+            game.GraphicsDevice.Clear(Color.BlanchedAlmond);
 
             spriteBatch.Begin();
 
             //Draw text
             int width, height;
-            width = Game.GraphicsDevice.Viewport.Width;
-            height = Game.GraphicsDevice.Viewport.Height;
+            width = game.GraphicsDevice.Viewport.Width;
+            height = game.GraphicsDevice.Viewport.Height;
 
             //Text position section
             Vector2 pos, size;
             size = fnt.MeasureString("Press Start");
             // The text is centered on the middle of the screen at Y 600.
-            pos = new Vector2(Game.GraphicsDevice.Viewport.Width / 2, 600);//Baseline
+            pos = new Vector2(game.GraphicsDevice.Viewport.Width / 2, 600);//Baseline
 
             //center
             size /= 2;
@@ -223,8 +223,8 @@ namespace Euchre
             spriteBatch.Draw(PictureManager.GetPicture("Start"), pos, Color.White);
 
             //Title
-            pos.X = Game.GraphicsDevice.Viewport.Width / 2;
-            pos.Y = Game.GraphicsDevice.Viewport.TitleSafeArea.Top + 50;
+            pos.X = game.GraphicsDevice.Viewport.Width / 2;
+            pos.Y = game.GraphicsDevice.Viewport.TitleSafeArea.Top + 50;
             pos.X -= fnt.MeasureString("Euchre 360").X / 2;
             spriteBatch.DrawString(fnt, "Euchre 360", pos, Color.Green);
             
